@@ -14,7 +14,6 @@ namespace ASP
     using ZoomLa.Components;
     using ZoomLa.Model;
     using ZoomLa.SQLDAL;
-    using ZoomLa.Safe;
     #line 3 "MIS/Project/AddMenber.aspx.cs"
     using System;
     using System.Web;

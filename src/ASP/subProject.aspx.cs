@@ -15,7 +15,6 @@ namespace ASP
     using ZoomLa.Components;
     using ZoomLa.Model;
     using ZoomLa.SQLDAL;
-    using ZoomLa.Safe;
     #line 5 "MIS/subProject.aspx.cs"
     using System;
     using System.Data.SqlClient;

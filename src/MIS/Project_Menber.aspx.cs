@@ -151,12 +151,12 @@ public partial class MIS_Project_Menber : System.Web.UI.Page
                 if (arr[0] == "leader")
                 {
                     lpy = model.Leader;
-                    lpy = lpy.Replace(arr[1], "");
+                    lpy = string.Join(",", Array.FindAll(lpy.Split(','), name => name != arr[1]));
                 }
                 else
                 {
                     lpy = model.WebCoding;
-                    lpy = lpy.Replace(arr[1], "");
+                    lpy = string.Join(",", Array.FindAll(lpy.Split(','), name => name != arr[1]));
                 }
                 SqlParameter[] spr = { new SqlParameter("le", lpy) };
                 bool flag = bll.Update(arr[0] == "leader" ? "Leader=@le" : "WebCoding=@le", "ID=" + id, spr);

@@ -37,6 +37,7 @@ public partial class MIS_AddProject : System.Web.UI.Page
 
     protected void Button_Click(object sender, EventArgs e)
     {
+        getFilePath();
         if (Request.QueryString["ID"] != null)
         {
             int id = DataConverter.CLng(Request.QueryString["ID"]);

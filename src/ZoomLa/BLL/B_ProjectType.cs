@@ -1,0 +1,6 @@
+namespace ZoomLa.BLL
+{
+    public class B_ProjectType
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace ZoomLa.Model
+{
+    public class M_MisInfo
+    {
+    }
+}
