@@ -7,7 +7,7 @@ here=$(cd "$(dirname "$0")" && pwd)
 ROOT=$(cd "${ROOT:-$here/../src}" && pwd)
 PORT=${PORT:-8080}
 run=$(mktemp -d)
-trap 'kill $(jobs -p) 2>/dev/null; rm -rf "$run"' EXIT
+trap 'kill $(jobs -p) 2>/dev/null; wait; rm -rf "$run"' EXIT
 trap 'exit 0' INT TERM
 [ -f "$ROOT/App_Data/project.db" ] || sqlite3 "$ROOT/App_Data/project.db" < "$ROOT/App_Data/schema.sql"
 sed -e "s|@PORT@|$PORT|; s|@ROOT@|$ROOT|; s|@SOCKET@|$run/fcgi.sock|" "$here/nginx.conf" > "$run/nginx.conf"

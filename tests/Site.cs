@@ -27,8 +27,6 @@ public sealed class Site : IDisposable
         start.Environment["ROOT"] = Root;
         start.Environment["PORT"] = port.ToString();
         server = Process.Start(start);
-        server.OutputDataReceived += (s, e) => { };
-        server.ErrorDataReceived += (s, e) => { };
         server.BeginOutputReadLine();
         server.BeginErrorReadLine();
         User = new Browser(BaseUrl);
@@ -65,7 +63,7 @@ public sealed class Site : IDisposable
 
     public void Dispose()
     {
-        server.Kill(true);
+        Process.Start("kill", server.Id.ToString()).WaitForExit();
         server.WaitForExit();
         Directory.Delete(Root, true);
     }

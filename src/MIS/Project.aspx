@@ -3,7 +3,7 @@
 <head><meta charset="utf-8" /><title>项目列表</title></head>
 <body>
     <form id="form1" runat="server">
-        <a href="AddProject.aspx">添加项目</a>
+        <a href="AddProject.aspx" target="_top">添加项目</a>
         <table>
             <tr><th>ID</th><th>项目名称</th><th>创建人</th><th>操作</th></tr>
             <asp:Repeater ID="Repeater1" runat="server">
@@ -13,7 +13,7 @@
                         <td><a href="ProjectView.aspx?ID=<%# Eval("ID") %>"><%# Eval("Name") %></a></td>
                         <td><%# GetUName(Convert.ToInt32(Eval("UserID"))) %></td>
                         <td>
-                            <a href="AddProject.aspx?ID=<%# Eval("ID") %>">修改</a>
+                            <a href="AddProject.aspx?ID=<%# Eval("ID") %>" target="_top">修改</a>
                             <a href="Project_Menber.aspx?ID=<%# Eval("ID") %>">成员</a>
                             <a href="subProject.aspx?Pid=<%# Eval("ID") %>">子项目</a>
                             <a href="MisInfo.aspx?ProID=<%# Eval("ID") %>">协商</a>
