@@ -38,14 +38,17 @@ public class AddProjectTests
     }
 
     [Fact]
-    public void Editing_shows_the_project_and_saves_the_changes()
+    public void Editing_shows_the_project_and_saves_the_changes_of_its_creator_alone()
     {
-        site.Sql("INSERT INTO Projects (ID, Name, Requirements) VALUES (5, '旧名', '旧需求')");
+        site.Sql("INSERT INTO Projects (ID, Name, Requirements, Leader, UserID) VALUES (5, '旧名', '旧需求', '赵六', 1), (6, '别人的', '', '', 2)");
         string page = site.User.Get("MIS/AddProject.aspx?ID=5");
         Assert.Contains("value=\"旧名\"", page);
         Assert.Contains("旧需求</textarea>", page);
+        Assert.Contains("value=\"赵六\" name=\"TextInputer\"", page);
+        Assert.Contains("只能修改自己添加的项目", site.User.Post("MIS/AddProject.aspx?ID=6", site.User.Get("MIS/AddProject.aspx?ID=6"), Form("改名")));
+        Assert.Equal("别人的|2", site.Sql("SELECT Name, UserID FROM Projects WHERE ID=6"));
         Assert.Contains("alert('修改成功！');location.href='Default.aspx'", site.User.Post("MIS/AddProject.aspx?ID=5", page, Form("新名")));
-        Assert.Equal("5|新名|需求|张三|李四,王五|2", site.Sql("SELECT ID, Name, Requirements, Leader, WebCoding, ProjectLevel FROM Projects"));
+        Assert.Equal("5|新名|需求|张三|李四,王五|2", site.Sql("SELECT ID, Name, Requirements, Leader, WebCoding, ProjectLevel FROM Projects WHERE ID=5"));
     }
 
     [Fact]

@@ -11,7 +11,7 @@ public class MemberTests
     {
         this.site = site;
         site.Reset();
-        site.Sql("INSERT INTO Projects (ID, Name, Leader, WebCoding) VALUES (1, 'P', '张三,李四', '王五,赵六'), (2, 'Q', '', NULL)");
+        site.Sql("INSERT INTO Projects (ID, Name, Leader, WebCoding, UserID) VALUES (1, 'P', '张三,李四', '王五,赵六', 1), (2, 'Q', '', NULL, 0)");
     }
 
     private static string[] Members(string html) =>
@@ -25,8 +25,11 @@ public class MemberTests
     }
 
     [Fact]
-    public void Deleting_a_leader_and_a_participant_keeps_the_others()
+    public void Deleting_a_leader_and_a_participant_keeps_the_others_on_the_creators_project_alone()
     {
+        site.Sql("UPDATE Projects SET UserID=2 WHERE ID=1");
+        Assert.Contains("只能修改自己添加的项目", site.User.Click(Path, site.User.Get(Path), "<td>张三</td>"));
+        site.Sql("UPDATE Projects SET UserID=1 WHERE ID=1");
         string html = site.User.Click(Path, site.User.Get(Path), "<td>张三</td>");
         html = site.User.Click(Path, html, "<td>赵六</td>");
         Assert.Equal(new[] { "负责人 李四", "参与人 王五" }, Members(html));

@@ -30,14 +30,14 @@ public class ProjectListTests
         site.Sql("INSERT INTO Users (UserID, UserName, UserPwd) VALUES (7, 'bob', '')");
         for (int i = 1; i <= 16; i++)
             site.Sql($"INSERT INTO Projects (Name, UserID) VALUES ('项目{i}', {(i == 1 ? 99 : i == 16 ? 7 : 1)})");
-        site.Sql("INSERT INTO Projects (Name, IsSystem) VALUES ('系统项目', 1)");
+        site.Sql("INSERT INTO Projects (Name, IsSystem) VALUES ('系统项目', 1); UPDATE Projects SET Name='项目16 <新>' WHERE Name='项目16'");
 
         string page1 = site.User.Get("MIS/Project.aspx");
         Assert.Contains("<span id=\"Allnum\">16</span>", page1);
         Assert.Contains("<span id=\"PageSize\">2</span>", page1);
         Assert.Contains("<option value=\"2\">2</option>", page1);
         Assert.Equal(15, Regex.Matches(page1, "ProjectView.aspx").Count);
-        Assert.Matches(">项目16</a></td>\\s*<td>bob</td>[\\s\\S]*>项目15</a></td>\\s*<td>admin</td>", page1);
+        Assert.Matches(">项目16 &lt;新&gt;</a></td>\\s*<td>bob</td>[\\s\\S]*>项目15</a></td>\\s*<td>admin</td>", page1);
         Assert.DoesNotContain("系统项目", page1);
 
         string page2 = site.User.Get("MIS/Project.aspx?CurrentPage=2");
@@ -48,7 +48,7 @@ public class ProjectListTests
     [Fact]
     public void The_home_shows_the_tree_with_each_child_under_its_parent_beside_the_list()
     {
-        site.Sql("INSERT INTO Projects (ID, ParentID, Name) VALUES (1, 0, '父项目'), (2, 1, '子项目'), (3, 0, '另一项目')");
+        site.Sql("INSERT INTO Projects (ID, ParentID, Name) VALUES (1, 0, '父项目'), (2, 1, '子项目 <甲>'), (3, 0, '另一项目')");
         string home = site.User.Get("MIS/Default.aspx");
         Assert.Contains("<frame src=\"Project_Pro_left.aspx\"", home);
         Assert.Contains("<frame src=\"Project.aspx\" name=\"mainFrame\"", home);
@@ -56,7 +56,7 @@ public class ProjectListTests
         string tree = site.User.Get("MIS/Project_Pro_left.aspx");
         string parent = Regex.Match(tree, "id=\"(TreeView1_0_\\d+)_txt\" href=\"ProjectView.aspx\\?ID=1\" target=\"mainFrame\"").Groups[1].Value;
         Assert.NotEmpty(parent);
-        Assert.Matches($"id=\"{parent}_0_txt\" href=\"ProjectView.aspx\\?ID=2\" target=\"mainFrame\"[^>]*><span>子项目</span>", tree);
+        Assert.Matches($"id=\"{parent}_0_txt\" href=\"ProjectView.aspx\\?ID=2\" target=\"mainFrame\"[^>]*><span>子项目 &lt;甲&gt;</span>", tree);
         Assert.Contains("href=\"ProjectView.aspx?ID=3\"", tree);
     }
 }

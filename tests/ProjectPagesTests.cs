@@ -16,16 +16,16 @@ public class ProjectPagesTests
     public void The_view_shows_the_project()
     {
         site.Sql("INSERT INTO Projects (ID, Name, Leader, ProjectLevel, Rating, ProStatus, BeginTime, CompletionTime, Requirements) " +
-                 "VALUES (3, '看板', '张三', 2, 4, 1, '2025-01-02 00:00:00', '2027-03-04 00:00:00', '要做的事')");
+                 "VALUES (3, 'R&D <看板>', '张三', 2, 4, 1, '2025-01-02 00:00:00', '2027-03-04 00:00:00', '要做的事 <先后>')");
         string html = site.User.Get("MIS/ProjectView.aspx?ID=3");
-        Assert.Contains("<span id=\"lblProName\">看板</span>", html);
+        Assert.Contains("<span id=\"lblProName\">R&amp;D &lt;看板&gt;</span>", html);
         Assert.Contains("<span id=\"lblLeader\">张三</span>", html);
         Assert.Contains("<span id=\"lblLevel\">2</span>", html);
         Assert.Contains("<span id=\"lblRating\">4</span>", html);
         Assert.Contains("<span id=\"lblProStatus\">1</span>", html);
         Assert.Matches("<span id=\"lblBeginTime\">[^<]*2025", html);
         Assert.Matches("<span id=\"lblCompletionTime\">[^<]*2027", html);
-        Assert.Contains("<span id=\"lblRequirements\">要做的事</span>", html);
+        Assert.Contains("<span id=\"lblRequirements\">要做的事 &lt;先后&gt;</span>", html);
     }
 
     [Fact]

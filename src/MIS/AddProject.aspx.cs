@@ -32,6 +32,12 @@ public partial class MIS_AddProject : System.Web.UI.Page
             mps = bps.SelectByType(id);
             TextProName.Text = mps.Name;
             TextProContent.Text = mps.Requirements;
+            TextStartDate.Text = mps.BeginTime.ToString("yyyy-MM-dd");
+            TextEndDate.Text = mps.CompletionTime.ToString("yyyy-MM-dd");
+            TextInputer.Text = mps.Leader;
+            TextJoiner.Text = mps.WebCoding;
+            DrProLevel.SelectedIndex = DrProLevel.Items.IndexOf(DrProLevel.Items.FindByValue(mps.ProjectLevel.ToString()));
+            DrProRate.SelectedIndex = DrProRate.Items.IndexOf(DrProRate.Items.FindByValue(mps.Rating.ToString()));
         }
     }
 
@@ -42,6 +48,11 @@ public partial class MIS_AddProject : System.Web.UI.Page
         {
             int id = DataConverter.CLng(Request.QueryString["ID"]);
             mps = bps.SelectByType(id);
+            if (mps.UserID != buser.GetLogin().UserID)
+            {
+                LblMessage.Text = "<font color=red>只能修改自己添加的项目！</font>";
+                return;
+            }
         }
         mps.Name = Request.Form["TextProName"];
         mps.TypeID = 0;
@@ -115,7 +126,6 @@ public partial class MIS_AddProject : System.Web.UI.Page
         {
             fileName = System.IO.Path.GetFileName(Files.FileName);
             fileExtension = System.IO.Path.GetExtension(fileName).ToLower();
-            path = "/" + ZoomLa.Components.SiteConfig.SiteOption.UploadDir + "/MIS/" + fileName;
             for (int j = 0; j < allowExtensions.Length; j++)
             {
                 if (fileExtension == ("." + allowExtensions[j]))
@@ -136,6 +146,7 @@ public partial class MIS_AddProject : System.Web.UI.Page
             {
                 FileSystemObject.CreateFileFolder(filePath, HttpContext.Current);
                 Files.PostedFile.SaveAs(System.IO.Path.Combine(filePath, fileName));
+                path = "/" + ZoomLa.Components.SiteConfig.SiteOption.UploadDir + "/MIS/" + fileName;
             }
             catch (Exception ex)
             {

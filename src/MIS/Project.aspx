@@ -10,7 +10,7 @@
                 <ItemTemplate>
                     <tr>
                         <td><%# Eval("ID") %></td>
-                        <td><a href="ProjectView.aspx?ID=<%# Eval("ID") %>"><%# Eval("Name") %></a></td>
+                        <td><a href="ProjectView.aspx?ID=<%# Eval("ID") %>"><%# HttpUtility.HtmlEncode(Eval("Name")) %></a></td>
                         <td><%# GetUName(Convert.ToInt32(Eval("UserID"))) %></td>
                         <td>
                             <a href="AddProject.aspx?ID=<%# Eval("ID") %>" target="_top">修改</a>

@@ -26,14 +26,14 @@ public partial class MIS_ProjectView : System.Web.UI.Page
         {
             int id = DataConverter.CLng(Request.QueryString["ID"]);
             model = bll.SelectByType(id);
-            lblProName.Text = model.Name;
-            lblLeader.Text = model.Leader;
+            lblProName.Text = HttpUtility.HtmlEncode(model.Name);
+            lblLeader.Text = HttpUtility.HtmlEncode(model.Leader);
             lblLevel.Text = model.ProjectLevel.ToString();
             lblRating.Text = model.Rating.ToString();
             lblProStatus.Text = model.ProStatus.ToString();
             lblBeginTime.Text = model.BeginTime.ToString();
             lblCompletionTime.Text = model.CompletionTime.ToString();
-            lblRequirements.Text = model.Requirements;
+            lblRequirements.Text = HttpUtility.HtmlEncode(model.Requirements);
         }
     }
 }

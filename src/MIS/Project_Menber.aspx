@@ -9,7 +9,7 @@
                 <ItemTemplate>
                     <tr>
                         <td><%# Eval("joke") %></td>
-                        <td><%# Eval("name") %></td>
+                        <td><%# HttpUtility.HtmlEncode(Eval("name")) %></td>
                         <td>
                             <asp:HiddenField ID="val" runat="server" Value='<%# Eval("val") %>' />
                             <asp:LinkButton ID="lbDel" runat="server" CommandName="Del" CommandArgument='<%# Eval("val") %>'><asp:Label ID="wdo" runat="server" Text="删除" /></asp:LinkButton>

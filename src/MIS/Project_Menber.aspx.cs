@@ -144,6 +144,11 @@ public partial class MIS_Project_Menber : System.Web.UI.Page
         {
             int id = Convert.ToInt32(Request["ID"]);
             model = bll.SelectByType(id);
+            if (model.UserID != buser.GetLogin().UserID)
+            {
+                this.Page.ClientScript.RegisterClientScriptBlock(this.GetType(), "script", "<script>alert('只能修改自己添加的项目！');</script>");
+                return;
+            }
             string[] arr = str.Split('|');
             string lpy = "";
             if (arr.Length > 1)

@@ -40,7 +40,7 @@ public partial class MIS_Project_Pro_left : System.Web.UI.Page
             NewNd = new TreeNode();
             NewNd.Value = r["ID"].ToString();
             string Ctime = "";
-            Ctime = "<span>" + r["Name"].ToString() + "</span>";
+            Ctime = "<span>" + HttpUtility.HtmlEncode(r["Name"].ToString()) + "</span>";
             NewNd.Text = Ctime;
             NewNd.NavigateUrl=url+r["ID"].ToString();
             Nds.Add(NewNd);

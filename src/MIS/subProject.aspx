@@ -9,7 +9,7 @@
                 <ItemTemplate>
                     <tr>
                         <td><%# Eval("ID") %></td>
-                        <td><a href="ProjectView.aspx?ID=<%# Eval("ID") %>"><%# Eval("Name") %></a></td>
+                        <td><a href="ProjectView.aspx?ID=<%# Eval("ID") %>"><%# HttpUtility.HtmlEncode(Eval("Name")) %></a></td>
                         <td><%# GetUName(Convert.ToInt32(Eval("UserID"))) %></td>
                     </tr>
                 </ItemTemplate>
