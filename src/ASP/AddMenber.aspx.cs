@@ -14,21 +14,11 @@ namespace ASP
     using ZoomLa.Components;
     using ZoomLa.Model;
     using ZoomLa.SQLDAL;
-    #line 3 "MIS/Project/AddMenber.aspx.cs"
-    using System;
-    using System.Web;
-    using System.Web.Security;
-    using System.Web.UI;
-    using System.Web.UI.HtmlControls;
-    using System.Web.UI.WebControls;
     using System.Web.UI.WebControls.WebParts;
 
     public class MIS_Project_AddMenber : System.Web.UI.Page, System.Web.SessionState.IRequiresSessionState
     {
         protected System.Web.UI.HtmlControls.HtmlForm form1;
-
-        #line default
-        #line hidden
 
         protected System.Web.Profile.DefaultProfile Profile
         {

@@ -15,8 +15,6 @@ namespace ASP
     using ZoomLa.Components;
     using ZoomLa.Model;
     using ZoomLa.SQLDAL;
-    #line 5 "MIS/subProject.aspx.cs"
-    using System;
     using System.Data.SqlClient;
 
     public class MIS_subProject : System.Web.UI.Page, System.Web.SessionState.IRequiresSessionState
@@ -42,9 +40,6 @@ namespace ASP
         protected System.Web.UI.WebControls.DropDownList DropDownList1;
 
         protected System.Web.UI.HtmlControls.HtmlForm form1;
-
-        #line default
-        #line hidden
 
         private ZoomLa.BLL.B_User buser = new ZoomLa.BLL.B_User();
 
