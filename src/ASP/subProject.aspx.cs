@@ -82,31 +82,29 @@ namespace ASP
             }
         }
 
-        public void Page_list(DataTable Cll)
+        public void Page_list(DataTable table)
         {
             int nowPage;
-            int Currentpage = 0;
             if (Request.Form["DropDownList1"] != null)
             {
-                Currentpage = System.Convert.ToInt32(Request.Form["DropDownList1"]);
+                nowPage = System.Convert.ToInt32(Request.Form["DropDownList1"]);
             }
             else
             {
-                Currentpage = System.Convert.ToInt32(Request.QueryString["CurrentPage"]);
+                nowPage = System.Convert.ToInt32(Request.QueryString["CurrentPage"]);
             }
-            nowPage = Currentpage;
             if (nowPage <= 0)
                 nowPage = 1;
             PagedDataSource pds = new PagedDataSource();
-            pds.DataSource = Cll.DefaultView;
+            pds.DataSource = table.DefaultView;
             pds.AllowPaging = true;
             pds.PageSize = 15;
             pds.CurrentPageIndex = nowPage - 1;
             this.Repeater1.DataSource = pds;
             this.Repeater1.DataBind();
-            this.Allnum.Text = Cll.DefaultView.Count.ToString();
+            this.Allnum.Text = table.DefaultView.Count.ToString();
             int totalpage = pds.PageCount;
-            int lasepage = nowPage - 1;
+            int prevpage = nowPage - 1;
             int nextpage = nowPage + 1;
             int endpage = totalpage;
             if (totalpage <= nowPage)
@@ -118,9 +116,9 @@ namespace ASP
             {
                 this.Downpage.Enabled = true;
             }
-            if (lasepage <= 0)
+            if (prevpage <= 0)
             {
-                lasepage = 0;
+                prevpage = 0;
                 this.Nextpage.Enabled = false;
             }
             else
@@ -128,7 +126,7 @@ namespace ASP
                 this.Nextpage.Enabled = true;
             }
             this.Toppage.Text = "<a href=?Currentpage=0&Pid=" + id + ">首页</a>";
-            this.Nextpage.Text = "<a href=?Pid=" + id + "&Currentpage=" + lasepage.ToString() + ">上一页</a>";
+            this.Nextpage.Text = "<a href=?Pid=" + id + "&Currentpage=" + prevpage.ToString() + ">上一页</a>";
             this.Downpage.Text = "<a href=?Pid=" + id + "&Currentpage=" + nextpage.ToString() + ">下一页</a>";
             this.Endpage.Text = "<a href=?Pid=" + id + "&Currentpage=" + endpage.ToString() + ">尾页</a>";
             this.Nowpage.Text = nowPage.ToString();

@@ -38,33 +38,30 @@ public partial class MIS_Project : System.Web.UI.Page
     /// <summary>
     /// 页面加载方法
     /// </summary>
-    /// <param name="Cll"></param>
-    public void Page_list(DataTable Cll)
+    /// <param name="table"></param>
+    public void Page_list(DataTable table)
     {
         int pageindex;
-        int a = 0;
         if (Request.Form["DropDownList1"] != null)
         {
-            a = Convert.ToInt32(Request.Form["DropDownList1"]);
+            pageindex = Convert.ToInt32(Request.Form["DropDownList1"]);
         }
         else
         {
-            a = Convert.ToInt32(Request.QueryString["CurrentPage"]);
+            pageindex = Convert.ToInt32(Request.QueryString["CurrentPage"]);
         }
-        pageindex = a;
         if (pageindex <= 0)
             pageindex = 1;
         PagedDataSource pds = new PagedDataSource();
-        pds.DataSource = Cll.DefaultView;
+        pds.DataSource = table.DefaultView;
         pds.AllowPaging = true;
         pds.PageSize = 15;
         pds.CurrentPageIndex = pageindex - 1;
         Repeater1.DataSource = pds;
         Repeater1.DataBind();
         //----------------------------------------------------------------分页开始
-        Allnum.Text = Convert.ToString(Cll.DefaultView.Count);
+        Allnum.Text = Convert.ToString(table.DefaultView.Count);
         int pageCount = pds.PageCount;
-        int CurrentPage = pds.CurrentPageIndex;
         int Prev = pageindex - 1;
         int Next = pageindex + 1;
         int LastPage = pageCount;
