@@ -17,9 +17,9 @@ public partial class MIS_Project_Pro_left : System.Web.UI.Page
 
     protected void Page_Load(object sender, EventArgs e)
     {
-        this.Bind1();
+        this.BindTree();
     }
-    protected void Bind1()
+    protected void BindTree()
     {
         TreeNode tn = new TreeNode();
         tn.Value = "0";
@@ -39,9 +39,7 @@ public partial class MIS_Project_Pro_left : System.Web.UI.Page
             mt = bll.SelectByType(DataConverter.CLng(r["ID"].ToString()));
             NewNd = new TreeNode();
             NewNd.Value = r["ID"].ToString();
-            string Ctime = "";
-            Ctime = "<span>" + HttpUtility.HtmlEncode(r["Name"].ToString()) + "</span>";
-            NewNd.Text = Ctime;
+            NewNd.Text = "<span>" + HttpUtility.HtmlEncode(r["Name"].ToString()) + "</span>";
             NewNd.NavigateUrl=url+r["ID"].ToString();
             Nds.Add(NewNd);
             SetTree(NewNd.ChildNodes, DataConverter.CLng(NewNd.Value), t, strWhere,url);
