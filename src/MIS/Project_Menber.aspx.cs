@@ -129,8 +129,8 @@ public partial class MIS_Project_Menber : System.Web.UI.Page
     {
         if (e.Item.ItemType == ListItemType.Item || e.Item.ItemType == ListItemType.AlternatingItem)
         {
-            HiddenField joke = (HiddenField)e.Item.FindControl("val");
-            if (joke.Value.IndexOf("leader") > -1)
+            HiddenField val = (HiddenField)e.Item.FindControl("val");
+            if (val.Value.IndexOf("leader") > -1)
             {
                 ((Label)e.Item.FindControl("wdo")).Text = "删除参与人";
             }
@@ -150,20 +150,20 @@ public partial class MIS_Project_Menber : System.Web.UI.Page
                 return;
             }
             string[] arr = str.Split('|');
-            string lpy = "";
+            string names = "";
             if (arr.Length > 1)
             {
                 if (arr[0] == "leader")
                 {
-                    lpy = model.Leader;
-                    lpy = string.Join(",", Array.FindAll(lpy.Split(','), name => name != arr[1]));
+                    names = model.Leader;
+                    names = string.Join(",", Array.FindAll(names.Split(','), name => name != arr[1]));
                 }
                 else
                 {
-                    lpy = model.WebCoding;
-                    lpy = string.Join(",", Array.FindAll(lpy.Split(','), name => name != arr[1]));
+                    names = model.WebCoding;
+                    names = string.Join(",", Array.FindAll(names.Split(','), name => name != arr[1]));
                 }
-                SqlParameter[] spr = { new SqlParameter("le", lpy) };
+                SqlParameter[] spr = { new SqlParameter("le", names) };
                 bool flag = bll.Update(arr[0] == "leader" ? "Leader=@le" : "WebCoding=@le", "ID=" + id, spr);
                 if (flag)
                 {
