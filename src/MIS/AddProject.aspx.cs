@@ -97,7 +97,6 @@ public partial class MIS_AddProject : System.Web.UI.Page
 
                         if (dt != null && dt.Rows.Count > 0)
                         {
-                            int id = DataConverter.CLng(dt.Rows[0]["ID"].ToString());
                             Response.Write("<script>alert('添加成功！！！');location.href='Default.aspx';</script>");
                             LblMessage.Text = "";
                         }
